@@ -37,8 +37,11 @@ public static class Program
     {
         List<string> words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
         int frames = 1;
-        if (words.Count > 0 && int.TryParse(words[0], out frames)) words.RemoveAt(0);
-        else frames = 1;
+        if (words.Count > 0 && int.TryParse(words[0], out int count))
+        {
+            frames = count;
+            words.RemoveAt(0);
+        }
         KeyCode[] keys = words.Except(MenuMessages).Select(Enum.Parse<KeyCode>).ToArray();
         for (int i = 0; i < frames && !Application.quitCalled; i++)
         {

@@ -86,10 +86,10 @@ public static class Scenes
         Trigger("SlimeMoveWallR", new Vector3(0, 0.5f, 8.7f), new Vector3(1, 1, 0.1f));
         Trigger("SlimeMoveWallL", new Vector3(0, 0.5f, 10.3f), new Vector3(1, 1, 0.1f));
 
-        // A step 1.8 high with the goal on top; the high-jump zone before it reaches as far down
-        // as the step is high, since the step height is read as the step's y minus the zone's y.
+        // A step 1.8 high with the goal on top. The high-jump zone before it tops out at the ground,
+        // where the ground ray meets it; the step height is read as the step's y minus the zone's y.
         GameObject step = Box("Step", new Vector3(0, 0.9f, 13), new Vector3(1, 1.8f, 1.2f), "Ground");
-        Trigger("HighJumpZone", new Vector3(0, -0.9f, 12), new Vector3(1, 2.6f, 0.8f), "HighJumpZone", step);
+        Trigger("HighJumpZone", new Vector3(0, -0.9f, 12), new Vector3(1, 1.9f, 0.8f), "HighJumpZone", step);
         Trigger("Goal", new Vector3(0, 2.05f, 13.2f), new Vector3(0.4f, 0.5f, 0.3f)).AddComponent<GoalScript>();
     }
 

@@ -17,8 +17,6 @@ namespace UnityEngine
         private static Dictionary<(GameObject, GameObject), (Collider, Collider)> touching = new Dictionary<(GameObject, GameObject), (Collider, Collider)>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-        internal static IEnumerable<GameObject> Live => objects.ToArray();
-
         /// <summary>Clears everything, persistent objects too, and loads the scene of index with build.</summary>
         public static void Start(int index, Action<int> build)
         {
@@ -99,7 +97,7 @@ namespace UnityEngine
 
         private static void SendAll(string message)
         {
-            foreach (Component component in Live.SelectMany(g => g.components))
+            foreach (Component component in objects.SelectMany(g => g.components).ToArray())
             {
                 Send(component, message);
             }

@@ -26,7 +26,7 @@ namespace UnityEngine
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
-            => EngineLoop.Live.SelectMany(g => g.components).OfType<T>().ToArray();
+            => EngineLoop.objects.SelectMany(g => g.components).OfType<T>().ToArray();
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
     }
@@ -78,9 +78,9 @@ namespace UnityEngine
             }
         }
 
-        public static GameObject Find(string name) => EngineLoop.Live.FirstOrDefault(g => g.name == name);
+        public static GameObject Find(string name) => EngineLoop.objects.FirstOrDefault(g => g.name == name);
 
-        public static GameObject[] FindGameObjectsWithTag(string tag) => EngineLoop.Live.Where(g => g.tag == tag).ToArray();
+        public static GameObject[] FindGameObjectsWithTag(string tag) => EngineLoop.objects.Where(g => g.tag == tag).ToArray();
     }
 
     /// <summary>A child's position follows its parent's position; rotation and scale are the object's own.</summary>

@@ -62,7 +62,7 @@ public class JobTests
         Load(index);
         if (stepHeight > 0)
         {
-            Place("Step", 0.25f + stepHeight, 13);
+            Place("Step", stepHeight - 0.9f, 13);
             GameObject.Find("HighJumpZone").transform.localPosition = new Vector3(0, -stepHeight, -1);
             Place("player", 0, 12);
         }
