@@ -43,9 +43,10 @@ namespace UnityEngine
             {
                 SendAll("FixedUpdate");
                 Collider[] colliders = Object.FindObjectsOfType<Collider>();
+                Collider[] solids = colliders.Where(c => !c.isTrigger).ToArray();
                 foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
                 {
-                    body.Step(step * Time.timeScale, colliders.Where(c => !c.isTrigger).ToArray());
+                    body.Step(step * Time.timeScale, solids);
                 }
                 Triggers(colliders);
             }

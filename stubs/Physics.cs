@@ -15,10 +15,13 @@ namespace UnityEngine
         internal Vector3 Max => transform.position + center + Half;
         private Vector3 Half => Vector3.Scale(transform.localScale, size) * 0.5f;
 
-        internal bool Overlaps(Collider other) =>
-            Min.x < other.Max.x && other.Min.x < Max.x &&
-            Min.y < other.Max.y && other.Min.y < Max.y &&
-            Min.z < other.Max.z && other.Min.z < Max.z;
+        internal bool Overlaps(Collider other)
+        {
+            Vector3 min = Min, max = Max, otherMin = other.Min, otherMax = other.Max;
+            return min.x < otherMax.x && otherMin.x < max.x &&
+                min.y < otherMax.y && otherMin.y < max.y &&
+                min.z < otherMax.z && otherMin.z < max.z;
+        }
 
         /// <summary>Distance along the ray to where it enters the box; null when it misses or starts inside.</summary>
         internal float? Entry(Ray ray)
