@@ -9,6 +9,7 @@ using UnityEngine.SceneManagement;
 public class Opening : MonoBehaviour
 {
     private bool moive = true;
+    private bool started = false;
     void Start()
     {
 
@@ -17,10 +18,11 @@ public class Opening : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // isPlaying is also false before playback starts, so a video that starts late would skip
-        // straight to scene 4.
+        // isPlaying is also false before playback starts, so scene 4 loads only once the video has
+        // played and stopped.
         moive = GetComponent<VideoPlayer>().isPlaying;
-        if (moive == false)
+        started |= moive;
+        if (moive == false && started)
         {
 
             SceneManager.LoadScene(4);

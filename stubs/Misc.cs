@@ -77,14 +77,19 @@ namespace UnityEngine.Video
         public double length;
     }
 
-    /// <summary>Plays its clip from the first frame, one frame step a frame.</summary>
+    /// <summary>Prepares its clip in its first two frames, not playing yet, then plays it one frame step a frame.</summary>
     public class VideoPlayer : Component
     {
         public VideoClip clip;
         public double time;
-        public bool isPlaying => clip != null && time < clip.length;
+        private int preparing = 2;
+        public bool isPlaying => clip != null && preparing == 0 && time < clip.length;
 
-        private void Update() => time += EngineLoop.step;
+        private void Update()
+        {
+            if (preparing > 0) preparing--;
+            else time += EngineLoop.step;
+        }
     }
 }
 

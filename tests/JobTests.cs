@@ -322,7 +322,9 @@ public class JobTests
     public void Opening_loads_index_4_when_the_video_stops_or_on_Space()
     {
         Load(10);
-        Run("45");
+        Run("2");
+        Assert.Equal(10, Index);
+        Run("43");
         Assert.Equal(10, Index);
         Run("10");
         Assert.Equal(4, Index);
