@@ -26,17 +26,17 @@ public class PointScript : MonoBehaviour
             // rate, e.g. 0.24 units per second at 60 fps.
             if (scene.buildIndex == 3)
             {
-                transform.Translate(transform.up*(-0.004f));
+                transform.Translate(Vector3.up * (-0.004f));
             }
 
             else if (SceneManager.GetActiveScene().buildIndex == 5)
             {
-                transform.Translate(transform.up * (-0.004f));
+                transform.Translate(Vector3.up * (-0.004f));
             }
 
             else
             {
-                transform.Translate(transform.up * (-0.004f));
+                transform.Translate(Vector3.up * (-0.004f));
             }
         }
     }
