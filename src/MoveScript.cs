@@ -24,7 +24,7 @@ public class MoveScript : MonoBehaviour
     private const int JumpCoin = 3;
     public int NumberOfCoin;
 
-    private float stepHight;
+    private float stepHeight;
     private bool HighJumpZone;
     private Vector3 posJump = Vector3.zero;
 
@@ -207,9 +207,9 @@ public class MoveScript : MonoBehaviour
             }
             else
             {
-                // In a high-jump zone the impulse grows with stepHight; heights 2.6 to 3.0 and
+                // In a high-jump zone the impulse grows with stepHeight; heights 2.6 to 3.0 and
                 // 4.65 and above get none.
-                if (stepHight < 1.65)
+                if (stepHeight < 1.65)
                 {
                     if (Input.GetKeyDown(KeyCode.UpArrow))
                     {
@@ -217,35 +217,35 @@ public class MoveScript : MonoBehaviour
                     }
 
                 }
-                else if (stepHight < 1.9)
+                else if (stepHeight < 1.9)
                 {
                     if (Input.GetKeyDown(KeyCode.UpArrow))
                     {
                         gameObject.GetComponent<Rigidbody>().AddForce(Vector3.up * 11f, ForceMode.VelocityChange);
                     }
                 }
-                else if (stepHight < 2.15)
+                else if (stepHeight < 2.15)
                 {
                     if (Input.GetKeyDown(KeyCode.UpArrow))
                     {
                         gameObject.GetComponent<Rigidbody>().AddForce(Vector3.up * 12f, ForceMode.VelocityChange);
                     }
                 }
-                else if (stepHight < 2.6)
+                else if (stepHeight < 2.6)
                 {
                     if (Input.GetKeyDown(KeyCode.UpArrow))
                     {
                         gameObject.GetComponent<Rigidbody>().AddForce(Vector3.up * 13f, ForceMode.VelocityChange);
                     }
                 }
-                else if (3.0f < stepHight && stepHight < 4.1)
+                else if (3.0f < stepHeight && stepHeight < 4.1)
                 {
                     if (Input.GetKeyDown(KeyCode.UpArrow))
                     {
                         gameObject.GetComponent<Rigidbody>().AddForce(Vector3.up * 16, ForceMode.VelocityChange);
                     }
                 }
-                else if (stepHight < 4.65)
+                else if (stepHeight < 4.65)
                 {
                     if (Input.GetKeyDown(KeyCode.UpArrow))
                     {
@@ -255,7 +255,7 @@ public class MoveScript : MonoBehaviour
 
                 if (Input.GetKeyDown(KeyCode.UpArrow))
                 {
-                    Debug.Log(stepHight);
+                    Debug.Log(stepHeight);
                 }
             }
         }
@@ -400,20 +400,20 @@ public class MoveScript : MonoBehaviour
         }
     }
 
-    private void OnTriggerEnter(Collider colleder)
+    private void OnTriggerEnter(Collider collider)
     {
-        if (colleder.gameObject.tag == "Finish")
+        if (collider.gameObject.tag == "Finish")
         {
             GameObject.Find("EnemyDeadText").GetComponent<MeshRenderer>().enabled = true;
             GameObject.Find("ContunueText").GetComponent<MeshRenderer>().enabled = true;
             GameObject.Find("ContunueText2").GetComponent<MeshRenderer>().enabled = true;
             Time.timeScale = 0.0f;
         }
-        if (colleder.gameObject.tag == "HighJumpZone")
+        if (collider.gameObject.tag == "HighJumpZone")
         {
             HighJumpZone = true;
         }
-        if (colleder.gameObject.tag == "AmmoAC")
+        if (collider.gameObject.tag == "AmmoAC")
         {
             // Scene 8 sends projectiles the other way, so the safe facing is flipped: facing right
             // there destroys the projectile.
@@ -421,7 +421,7 @@ public class MoveScript : MonoBehaviour
             {
                 if (Right)
                 {
-                    Destroy(colleder.gameObject);
+                    Destroy(collider.gameObject);
                 }
                 else
                 {
@@ -435,7 +435,7 @@ public class MoveScript : MonoBehaviour
             {
                 if (Right != true)
                 {
-                    Destroy(colleder.gameObject);
+                    Destroy(collider.gameObject);
                 }
                 else
                 {
@@ -450,31 +450,31 @@ public class MoveScript : MonoBehaviour
         }
 
     }
-    private void OnTriggerStay(Collider colleder)
+    private void OnTriggerStay(Collider collider)
     {
-        if (colleder.gameObject.tag == "HighJumpZone")
+        if (collider.gameObject.tag == "HighJumpZone")
         {
             // Step height is the parent's y minus the zone's y, read while the player stays
             // inside.
-            GameObject stepObj = colleder.gameObject.transform.parent.gameObject;
-            stepHight = stepObj.transform.position.y - colleder.gameObject.transform.position.y;
+            GameObject stepObj = collider.gameObject.transform.parent.gameObject;
+            stepHeight = stepObj.transform.position.y - collider.gameObject.transform.position.y;
         }
-        if (colleder.gameObject.tag == "EnemyReload")
+        if (collider.gameObject.tag == "EnemyReload")
         {
             AmmoCatch = true;
             // Assumes an object named "Enemy" existed at Start; otherwise slimeAnime is null here.
             slimeAnime.SetBool("IsDeath", false);
 
         }
-        if (colleder.gameObject.tag == "JumpEnemyReload")
+        if (collider.gameObject.tag == "JumpEnemyReload")
         {
             JumpCatch = true;
         }
     }
 
-    private void OnTriggerExit(Collider colleder)
+    private void OnTriggerExit(Collider collider)
     {
-        if (colleder.gameObject.tag == "HighJumpZone")
+        if (collider.gameObject.tag == "HighJumpZone")
         {
             HighJumpZone = false;
         }
