@@ -24,27 +24,26 @@ public class CoinScript : MonoBehaviour
     {
         GameObject player = GameObject.Find("player"); 
         Color coincolor = gameObject.GetComponent<MeshRenderer>().material.color;
-        GameObject gomirimcoin = transform.Find("Rim").gameObject;
-        Color rimcolor = gomirimcoin.GetComponent<MeshRenderer>().material.color;
+        GameObject rim = transform.Find("Rim").gameObject;
+        Color rimcolor = rim.GetComponent<MeshRenderer>().material.color;
 
-        Vector3 rimscale = gomirimcoin.GetComponent<Transform>().localScale;
+        Vector3 rimscale = rim.GetComponent<Transform>().localScale;
 
-        Vector3 pos = player.transform.position;
-        float a = Mathf.Abs(player.transform.position.z - gameObject.transform.position.z);
-        float b = Mathf.Abs(player.transform.position.y - gameObject.transform.position.y);
+        float difZ = Mathf.Abs(player.transform.position.z - gameObject.transform.position.z);
+        float difY = Mathf.Abs(player.transform.position.y - gameObject.transform.position.y);
         // Distance is measured in the z-y plane only; x is ignored.
-        float distSqrt = Mathf.Sqrt(a * a + b * b);
+        float dist = Mathf.Sqrt(difZ * difZ + difY * difY);
 
-        // Inside 0.6 units the rim scales as distSqrt*7-1, from -1 at contact to 3.2 at 0.6, e.g.
+        // Inside 0.6 units the rim scales as dist*7-1, from -1 at contact to 3.2 at 0.6, e.g.
         // 0.3 gives 1.1.
-        if (distSqrt < 0.6 && twice == false)
+        if (dist < 0.6 && twice == false)
         {
             rimcolor.a = 1f;
-            rimscale.x = rimscale.y = rimscale.z = ((distSqrt * 7) - 1.0f);
-            gomirimcoin.GetComponent<Transform>().localScale = rimscale;
+            rimscale.x = rimscale.y = rimscale.z = ((dist * 7) - 1.0f);
+            rim.GetComponent<Transform>().localScale = rimscale;
         }
 
-        else if (distSqrt > 0.6 && twice == false)
+        else if (dist > 0.6 && twice == false)
         {
             coincolor.a = 0f;
             rimcolor.a = 0f;
@@ -54,7 +53,7 @@ public class CoinScript : MonoBehaviour
             coincolor.a = 1f;
             rimcolor.a = 0f;
         }
-        gomirimcoin.GetComponent<MeshRenderer>().material.color = rimcolor;
+        rim.GetComponent<MeshRenderer>().material.color = rimcolor;
         gameObject.GetComponent<MeshRenderer>().material.color = coincolor;
         
         // twice is copied at the end of the frame, so the alpha branches above see the value from

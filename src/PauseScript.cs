@@ -15,7 +15,6 @@ public class PauseScript : MonoBehaviour
         //プレイヤーと一定距離に近づくとGUIであるオブジェクトの子オブジェクトを描画させる
 
         GameObject player = GameObject.Find("player");
-        Vector3 pos = player.transform.position;
         float distance = Mathf.Abs(player.transform.position.z - gameObject.transform.position.z);
 
         // Only the z-axis gap is compared, so x and y offsets are ignored; children show within
