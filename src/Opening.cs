@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class Opening : MonoBehaviour
 {
-    private bool moive = true;
+    private bool playing = true;
     private bool started = false;
     void Start()
     {
@@ -20,9 +20,9 @@ public class Opening : MonoBehaviour
     {
         // isPlaying is also false before playback starts, so scene 4 loads only once the video has
         // played and stopped.
-        moive = GetComponent<VideoPlayer>().isPlaying;
-        started |= moive;
-        if (moive == false && started)
+        playing = GetComponent<VideoPlayer>().isPlaying;
+        started |= playing;
+        if (playing == false && started)
         {
 
             SceneManager.LoadScene(4);
