@@ -39,11 +39,9 @@ public class AmmoScript : MonoBehaviour
             gameObject.tag = "AmmoAC";
             gameObject.GetComponent<MeshRenderer>().enabled = true;
 
-            Scene sceneAC = SceneManager.GetActiveScene();
-
             // Each build index gets its own flight path; any other index leaves the projectile
             // where it is.
-            if (sceneAC.buildIndex == 6)
+            if (SceneManager.GetActiveScene().buildIndex == 6)
             {
                 transform.Translate(transform.forward * -0.02f);
                 transform.Translate(transform.up * 0.01f);

@@ -38,9 +38,8 @@ public class GoalScript : MonoBehaviour
                 return;
             }
 
-            Scene scene2 = SceneManager.GetActiveScene();
             // Indices below 9 advance by one; index 9 and above wrap back to scene 0.
-            if (scene2.buildIndex < 9)
+            if (scene.buildIndex < 9)
             {
                 SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
             }

@@ -101,8 +101,7 @@ public class MoveScript : MonoBehaviour
                 if (Input.GetKey(KeyCode.LeftArrow))
                 {
                     anime.SetBool("IsRun", true);
-                    Scene scene1 = SceneManager.GetActiveScene();
-                    if (scene1.buildIndex == 4)
+                    if (SceneManager.GetActiveScene().buildIndex == 4)
                         transform.Translate(transform.forward * 0.02f);
                     else if (SceneManager.GetActiveScene().buildIndex == 5)
                     {
@@ -136,8 +135,7 @@ public class MoveScript : MonoBehaviour
                 if (Input.GetKey(KeyCode.RightArrow))
                 {
                     anime.SetBool("IsRun", true);
-                    Scene scene2 = SceneManager.GetActiveScene();
-                    if (scene2.buildIndex == 4)
+                    if (SceneManager.GetActiveScene().buildIndex == 4)
                         transform.Translate(transform.forward * -0.02f);
 
                     else if (SceneManager.GetActiveScene().buildIndex == 5)
@@ -195,8 +193,7 @@ public class MoveScript : MonoBehaviour
             {
                 if (Input.GetKeyDown(KeyCode.UpArrow))
                 {
-                    Scene saveScene = SceneManager.GetActiveScene();
-                    if (saveScene.buildIndex == 4)
+                    if (SceneManager.GetActiveScene().buildIndex == 4)
                     {
                         gameObject.GetComponent<Rigidbody>().AddForce(Vector3.up * 7f, ForceMode.VelocityChange);
                     }

@@ -20,11 +20,9 @@ public class PointScript : MonoBehaviour
         {
             GetComponent<MeshRenderer>().enabled = true;
 
-            var scene = SceneManager.GetActiveScene(); //用紙の要素に触れる速さ
-
             // All three branches sink by the same 0.004 units per frame, so speed follows frame
             // rate, e.g. 0.24 units per second at 60 fps.
-            if (scene.buildIndex == 3)
+            if (SceneManager.GetActiveScene().buildIndex == 3) //用紙の要素に触れる速さ
             {
                 transform.Translate(Vector3.up * (-0.004f));
             }
