@@ -283,10 +283,8 @@ public class MoveScript : MonoBehaviour
         if (AmmoCatch == true)
         {
             GameObject enemy = GameObject.Find("Enemy");
-            // This array is replaced by the tag search, so its size of 4 has no effect.
-            GameObject[] ammoSlime = new GameObject[4];
             enemy.tag = "Finish";
-            ammoSlime = GameObject.FindGameObjectsWithTag("AmmoSlime");
+            GameObject[] ammoSlime = GameObject.FindGameObjectsWithTag("AmmoSlime");
             Color color = ammoSlime[0].GetComponent<MeshRenderer>().material.color;
             color.a = 0.8f;
             for (int i = 0; i < ammoSlime.Length; i++)
