@@ -7,8 +7,8 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class JumpEnemyScript : MonoBehaviour
 {
-    GameObject[] points = new GameObject[3];
-    GameObject[] slimes = new GameObject[3];
+    GameObject[] points = new GameObject[JumpCoin];
+    GameObject[] slimes = new GameObject[NumOfSlime];
 
     private Animator slimeAnime;
 

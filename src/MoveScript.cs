@@ -8,9 +8,9 @@ using UnityEngine.UI;
 public class MoveScript : MonoBehaviour
 {
 
-    GameObject[] coins = new GameObject[9];
-    GameObject[] ammos = new GameObject[3];
-    GameObject[] points = new GameObject[3];
+    GameObject[] coins = new GameObject[coinNum];
+    GameObject[] ammos = new GameObject[ammoNum];
+    GameObject[] points = new GameObject[JumpCoin];
 
     public Animator anime;
     private Animator slimeAnime;
