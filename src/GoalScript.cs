@@ -41,7 +41,7 @@ public class GoalScript : MonoBehaviour
             // Indices below 9 advance by one; index 9 and above wrap back to scene 0.
             if (scene.buildIndex < 9)
             {
-                SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
+                SceneManager.LoadScene(scene.buildIndex + 1);
             }
             else
             {
